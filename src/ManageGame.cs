@@ -22,12 +22,9 @@ public class ManageGame : MonoBehaviour {
 	/// Once both sides have drawn, the player may pick a card.
 	/// </summary>
 	void DrawComplete(){
-		count_draw++;
-		if(count_draw<2){
-			return;
+		if(FromBoth(ref count_draw)){
+			playPlayer.SetReady(true);
 		}
-		count_draw = 0;
-		playPlayer.SetReady(true);
 	}
 	/// <summary>
 	/// The player picked a card, so the opponent picks one too.
@@ -40,11 +37,9 @@ public class ManageGame : MonoBehaviour {
 	/// Once both cards stand by, the higher damage attacks; the player wins a tie.
 	/// </summary>
 	void StandByFight(){
-		count_standby++;
-		if(count_standby<2){
+		if(!FromBoth(ref count_standby)){
 			return;
 		}
-		count_standby = 0;
 		if(playPlayer.cardFight.dmgCard>=playAi.cardFight.dmgCard){
 			playWin = playPlayer;
 			playLose = playAi;
@@ -53,6 +48,17 @@ public class ManageGame : MonoBehaviour {
 			playLose = playPlayer;
 		}
 		playWin.MoveAttack();
+	}
+	/// <summary>
+	/// Counts a message of one side; true once both sides have sent it.
+	/// </summary>
+	bool FromBoth(ref int count){
+		count++;
+		if(count<2){
+			return false;
+		}
+		count = 0;
+		return true;
 	}
 	void Attack(){
 		playLose.Hit();
