@@ -47,39 +47,39 @@ public class DataXml{
 			// retry.
 			_listXml.Add (sName [1], true);
 			if(sName[1]=="ai"){
-				LoadXml_1 (sName[1]);
+				LoadXmlAi (sName[1]);
 			}
 			if(sName[1]=="card"){
-				LoadXml_2 (sName[1]);
+				LoadXmlCard (sName[1]);
 			}
 		}
 	}
-	private void LoadXml_1(string name){
+	private void LoadXmlAi(string name){
 		// Reads Resources/xml_<name>; a missing asset makes textFile null and the next line
 		// throws.
 		TextAsset textFile = (TextAsset)Resources.Load("xml_"+name, typeof(TextAsset));
 		string pageXML = textFile.text.Trim();
-		XmlDocument doc_var = new XmlDocument();
+		XmlDocument doc = new XmlDocument();
 		// A null resolver keeps the parser from fetching any external DTD or entity.
-		doc_var.XmlResolver = null;
-		doc_var.LoadXml(pageXML);
-		XmlNode nodexml = doc_var.SelectSingleNode("/data");
+		doc.XmlResolver = null;
+		doc.LoadXml(pageXML);
+		XmlNode nodexml = doc.SelectSingleNode("/data");
 		XmlNodeList nodelist = nodexml.SelectNodes("stage");
 		
 		foreach (XmlNode node in nodelist){
 			infoXml item=new infoXml();
-			item.id=node.Attributes.GetNamedItem("id").Value.ToString();
+			item.id=node.Attributes.GetNamedItem("id").Value;
 			// Any missing attribute makes GetNamedItem return null and throw, and a non-numeric
 			// value makes int.Parse throw.
 			item.level=int.Parse(node.Attributes.GetNamedItem("level").Value);
-			item.name=node.Attributes.GetNamedItem("name").Value.ToString();
-			item.pic=node.Attributes.GetNamedItem("pic").Value.ToString();
+			item.name=node.Attributes.GetNamedItem("name").Value;
+			item.pic=node.Attributes.GetNamedItem("pic").Value;
 			item.point=int.Parse(node.Attributes.GetNamedItem("point").Value);
 			item.ex_point=int.Parse(node.Attributes.GetNamedItem("ex_point").Value);
-			XmlNodeList nodelist1 = node.SelectNodes("card");
+			XmlNodeList nodelistCard = node.SelectNodes("card");
 			item.ary_card=new List<string>();
-			foreach (XmlNode node1 in nodelist1){
-				item.ary_card.Add(node1.Attributes.GetNamedItem("id").Value.ToString());
+			foreach (XmlNode nodeCard in nodelistCard){
+				item.ary_card.Add(nodeCard.Attributes.GetNamedItem("id").Value);
 			}
 			// Keyed as id_level, for example "s1_2", so one opponent id can appear at several
 			// levels; a repeated pair throws.
@@ -87,24 +87,24 @@ public class DataXml{
 		}
 		
 	}
-	private void LoadXml_2(string name){
+	private void LoadXmlCard(string name){
 		TextAsset textFile = (TextAsset)Resources.Load("xml_"+name, typeof(TextAsset));
 		string pageXML = textFile.text.Trim();
-		XmlDocument doc_var = new XmlDocument();
-		doc_var.XmlResolver = null;
-		doc_var.LoadXml(pageXML);
-		XmlNode nodexml = doc_var.SelectSingleNode("/data");
+		XmlDocument doc = new XmlDocument();
+		doc.XmlResolver = null;
+		doc.LoadXml(pageXML);
+		XmlNode nodexml = doc.SelectSingleNode("/data");
 		XmlNodeList nodelist = nodexml.SelectNodes("card");
 		
 		foreach (XmlNode node in nodelist){
 			infoXml item=new infoXml();
-			item.id=node.Attributes.GetNamedItem("id").Value.ToString();
-			item.name=node.Attributes.GetNamedItem("name").Value.ToString();
-			item.type=node.Attributes.GetNamedItem("type").Value.ToString();
+			item.id=node.Attributes.GetNamedItem("id").Value;
+			item.name=node.Attributes.GetNamedItem("name").Value;
+			item.type=node.Attributes.GetNamedItem("type").Value;
 			item.level=int.Parse(node.Attributes.GetNamedItem("level").Value);
 			item.cost=int.Parse(node.Attributes.GetNamedItem("cost").Value);
 			item.damage=int.Parse(node.Attributes.GetNamedItem("damage").Value);
-			item.pic=node.Attributes.GetNamedItem("pic").Value.ToString();
+			item.pic=node.Attributes.GetNamedItem("pic").Value;
 			// Card ids must be unique, since a repeated id throws on Add.
 			_xmlCard.Add(item.id,item);
 		}
