@@ -86,21 +86,21 @@ public class ManagePlayCard : MonoBehaviour {
 	void DrawCard(PointCard p){
 		for(int i=0;i<ary_card.Count;i++){
 			if(!ary_card[i].activeCard){
-				List<string> aryAeK = new List<string>();
+				List<string> aryKey = new List<string>();
 				foreach (KeyValuePair<string, string> kvp in ary_idcard)
 				{
-					aryAeK.Add(kvp.Key);
+					aryKey.Add(kvp.Key);
 				}
 				// Random.Range on ints excludes the upper bound, so any remaining key can be
 				// picked.
-				int select = Random.Range(0,aryAeK.Count);
+				int select = Random.Range(0,aryKey.Count);
 				DataSound.PlayEffect("draw");
-				ary_card[i].Init(aryAeK[select],ary_idcard[aryAeK[select]],p);
+				ary_card[i].Init(aryKey[select],ary_idcard[aryKey[select]],p);
 				ary_card[i].MoveTo(p.transform.position);
 				card--;
 				hand++;
 				UpdateBar();
-				ary_idcard.Remove(aryAeK[select]);
+				ary_idcard.Remove(aryKey[select]);
 
 				break;
 			}
