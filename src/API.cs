@@ -27,7 +27,7 @@ public class API {
 	
 	protected void _setScene(string nameScene) {
 		_sceneName = nameScene;
-        AsyncOperation async = Application.LoadLevelAsync("Loading");
+        Application.LoadLevelAsync("Loading");
 	}
 
 	public static void setScene(string nameScene) {
