@@ -64,9 +64,9 @@ public class BoxResult : MonoBehaviour
 
         txt_point.text = string.Empty;
 
-        sp_discard.gameObject.SetActive(false);
+        sp_discard.SetActive(false);
 
-        sp_keep.gameObject.SetActive(false);
+        sp_keep.SetActive(false);
 
         txtcontinue.gameObject.SetActive(false);
 
@@ -210,9 +210,9 @@ public class BoxResult : MonoBehaviour
 
             txt_card.text = "I hope it good card for you.";
 
-            sp_discard.gameObject.SetActive(true);
+            sp_discard.SetActive(true);
 
-            sp_keep.gameObject.SetActive(true);
+            sp_keep.SetActive(true);
 
         }
 

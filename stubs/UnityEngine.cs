@@ -36,7 +36,6 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-        public GameObject gameObject => this;
         public bool active => activeSelf && (transform.parent == null || transform.parent.gameObject.active);
         public void SetActive(bool value) => activeSelf = value;
 
